@@ -1,0 +1,8 @@
+/*
+ * Red ball variant that adds nothing to the base RedBall.
+ */
+using UnityEngine;
+
+public class RedBall2 : RedBall {
+    
+}
