@@ -81,8 +81,6 @@ namespace UnityEngine
     {
         internal float mAngle;
 
-        public static Quaternion identity { get { return new Quaternion(); } }
-
         public static Quaternion Euler(float x, float y, float z)
         {
             return new Quaternion { mAngle = z };

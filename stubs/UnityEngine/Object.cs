@@ -15,39 +15,24 @@ namespace UnityEngine
 
         public string name { get; set; }
 
-        public static T Instantiate<T>(T original) where T : Object
+        public static GameObject Instantiate(GameObject original)
         {
-            GameObject copy = Engine.Copy(original is Component c ? c.gameObject : (GameObject)(Object)original);
-            return original is Component ? (T)(Object)copy.GetComponent(original.GetType()) : (T)(Object)copy;
+            return Engine.Copy(original);
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = Engine.Copy(original, position, rotation);
-            return copy;
+            return Engine.Copy(original, position, rotation);
         }
 
-        public static void Destroy(Object obj)
+        public static void DestroyImmediate(GameObject obj)
         {
-            DestroyImmediate(obj);
+            Engine.Destroy(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
+        public static void DontDestroyOnLoad(GameObject target)
         {
-            if (obj is GameObject go)
-            {
-                Engine.Destroy(go);
-            }
-            else if (obj is Component c)
-            {
-                c.mDestroyed = true;
-                c.gameObject.mComponents.Remove(c);
-            }
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            (target is Component c ? c.gameObject : (GameObject)target).transform.root.gameObject.mKeep = true;
+            target.transform.root.gameObject.mKeep = true;
         }
 
         private static bool IsNull(Object o)
@@ -63,11 +48,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b)
         {
             return !(a == b);
-        }
-
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
         }
 
         public override bool Equals(object other)
@@ -93,8 +73,6 @@ namespace UnityEngine
         internal readonly List<Component> mComponents = new List<Component>();
         internal bool mActive = true;
         internal bool mKeep;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -174,11 +152,6 @@ namespace UnityEngine
                     Engine.Call(b, methodName, value);
                 }
             }
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
         }
     }
 
