@@ -100,7 +100,7 @@ public static class Commands
             }
             if (go.name == "redball")
             {
-                redBalls.Add(go.activeSelf ? Format(go.transform.position.x) : "off");
+                redBalls.Add(go.activeSelf ? Format(go.transform.position.x) + "," + Format(go.transform.position.y) : "off");
             }
             if (go.name == "ball")
             {
@@ -117,7 +117,7 @@ public static class Commands
             "images: " + string.Join(", ", images),
             "dialogs: " + (dialogs.Count == 0 ? "none" : string.Join(", ", dialogs)),
             "ball: " + ball,
-            "red balls (x): " + string.Join(" ", redBalls));
+            "red balls (x,y): " + string.Join(" ", redBalls));
     }
 
     private static string Format(float value)

@@ -14,6 +14,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     private const int GROUPS = 6;
+    private const float BALL_RADIUS = 0.32f;
 
     /// <summary>A clean start: no objects, the scenes registered, "Entry" loaded and run for two frames.</summary>
     public static void StartGame()
@@ -82,14 +83,14 @@ public static class Scenes
 
         Ball ball = (Ball)Make("ball", null, -4f, 0f).AddComponent(game.GetType("Ball" + group));
         ball.gameObject.AddComponent<Rigidbody2D>();
-        ball.gameObject.AddComponent<CircleCollider2D>();
+        ball.gameObject.AddComponent<CircleCollider2D>().radius = BALL_RADIUS;
         ball.mSpriteRenderers.Add(ball.gameObject.AddComponent<SpriteRenderer>());
         ball.mMoveAudio = Make<AudioSource>("move", ball.transform);
         Make<BallShine>("shine", ball.transform);
         level.mBall = ball;
 
         RedBall redBall = (RedBall)Make("redball").AddComponent(game.GetType("RedBall" + group));
-        redBall.gameObject.AddComponent<CircleCollider2D>();
+        redBall.gameObject.AddComponent<CircleCollider2D>().radius = BALL_RADIUS;
         redBall.mSpriteRenderers.Add(redBall.gameObject.AddComponent<SpriteRenderer>());
         Make<RedBallReflection>("reflection", redBall.transform).mFixedY = -0.6f;
         level.mRedBall = redBall.gameObject;

@@ -133,9 +133,12 @@ public class LevelTests : GameTest
         Hold(false);
 
         Start("current_level=70 max_level=70");
-        Run("tap", "wait 1", "hold 0.1", "wait 1");
+        Run("tap");
+        ClearTheWay();
+        Run("wait 1", "hold 0.1", "wait 1");
         Ball5 ball = (Ball5)Find<Ball>();
         RedBall5 redBall = Find<RedBall5>();
+        redBall.Reset();
         redBall.SetCircle(0f, 0f, 0f, 0f, 0f);
         redBall.SetPosition(ball.transform.position + new Vector3(1.5f, 0f));
         Run("wait 1");

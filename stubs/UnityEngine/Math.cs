@@ -150,9 +150,15 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Starts from the same seed at each Engine.Reset, so that a run can be repeated.</summary>
     public static class Random
     {
-        private static readonly System.Random sRandom = new System.Random();
+        private static System.Random sRandom = new System.Random(0);
+
+        internal static void Reset()
+        {
+            sRandom = new System.Random(0);
+        }
 
         /// <summary>Both ends included.</summary>
         public static float Range(float min, float max)
