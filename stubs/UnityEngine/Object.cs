@@ -95,12 +95,17 @@ namespace UnityEngine
             get { return mActive && !mDestroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
+        /// <summary>Awakes what is newly active; a body leaves the simulation while inactive and comes back at rest.</summary>
         public void SetActive(bool value)
         {
             mActive = value;
             if (value && activeInHierarchy)
             {
                 Engine.AwakeTree(this);
+            }
+            else if (!value && GetComponent<Rigidbody2D>() != null)
+            {
+                GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             }
         }
 
