@@ -49,26 +49,25 @@ namespace UnityEngine
         /// Moves the bodies, then sends OnCollisionEnter2D to both objects of each pair of circles,
         /// one of them with a body, that has just begun to overlap.
         /// </summary>
-        public static bool Simulate(float step)
+        public static void Simulate(float step)
         {
-            List<CircleCollider2D> circles = new List<CircleCollider2D>();
+            List<(CircleCollider2D circle, bool moves)> circles = new List<(CircleCollider2D, bool)>();
             foreach (GameObject go in Engine.Objects)
             {
-                if (go.activeInHierarchy)
+                Rigidbody2D body = go.activeInHierarchy ? go.GetComponent<Rigidbody2D>() : null;
+                body?.Move(step);
+                CircleCollider2D circle = go.activeInHierarchy ? go.GetComponent<CircleCollider2D>() : null;
+                if (circle != null)
                 {
-                    go.GetComponent<Rigidbody2D>()?.Move(step);
-                    if (go.GetComponent<CircleCollider2D>() != null)
-                    {
-                        circles.Add(go.GetComponent<CircleCollider2D>());
-                    }
+                    circles.Add((circle, body != null));
                 }
             }
             for (int i = 0; i < circles.Count; i++)
             {
                 for (int j = i + 1; j < circles.Count; j++)
                 {
-                    CircleCollider2D a = circles[i], b = circles[j];
-                    if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null)
+                    CircleCollider2D a = circles[i].circle, b = circles[j].circle;
+                    if (!circles[i].moves && !circles[j].moves)
                     {
                         continue;
                     }
@@ -83,7 +82,6 @@ namespace UnityEngine
                     }
                 }
             }
-            return true;
         }
 
         internal static void Clear()
