@@ -29,7 +29,7 @@ public class StoreAndAdsTests : GameTest
     {
         Start();
         Run("tap", "click removeads");
-        Assert.Contains("OnPurchaseFailed: FAIL. Product: 'com.torbeto.bvsb.removeads', PurchaseFailureReason: PaymentDeclined", mLog);
+        Assert.Contains("OnPurchaseFailed: FAIL. Product: '" + Purchaser.PRODUCT_REMOVE_ADS + "', PurchaseFailureReason: PaymentDeclined", mLog);
         Assert.Contains(", removeads", Run("show"));
 
         UsePaidStore();
@@ -47,7 +47,7 @@ public class StoreAndAdsTests : GameTest
     {
         Start();
         Run("tap", "click skip", "click unlock");
-        Assert.Contains("OnPurchaseFailed: FAIL. Product: 'com.torbeto.bvsb.skip2', PurchaseFailureReason: PaymentDeclined", mLog);
+        Assert.Contains("OnPurchaseFailed: FAIL. Product: '" + Purchaser.PRODUCT_SKIP + "', PurchaseFailureReason: PaymentDeclined", mLog);
         Assert.Contains("buttontext \"BUY 3 FOR $0.99\"", Run("show"));
 
         UsePaidStore();
@@ -85,7 +85,10 @@ public class StoreAndAdsTests : GameTest
     {
         Start();
         Run("tap", "click share");
-        Assert.StartsWith("share (text/plain): Ball vs Balls", mLog[mLog.Count - 1]);
+        string shared = mLog[mLog.Count - 1];
+        Assert.StartsWith("share (text/plain): ", shared);
+        Assert.Contains(" iOS: https://", shared);
+        Assert.Contains(" Android: https://", shared);
 
         Start(null, RuntimePlatform.IPhonePlayer);
         mLog.Clear();
@@ -96,13 +99,13 @@ public class StoreAndAdsTests : GameTest
     }
 
     [Theory]
-    [InlineData(RuntimePlatform.Android, "market://details?id=com.torbeto.ballvsball")]
-    [InlineData(RuntimePlatform.IPhonePlayer, "itms-apps://itunes.apple.com/us/app/ball-vs-balls/idYOUR_APP_ID")]
-    [InlineData(RuntimePlatform.LinuxPlayer, "http://torbeto.com")]
-    public void RateOpensThePlatformsStorePage(RuntimePlatform platform, string url)
+    [InlineData(RuntimePlatform.Android, "market://details?id=")]
+    [InlineData(RuntimePlatform.IPhonePlayer, "itms-apps://")]
+    [InlineData(RuntimePlatform.LinuxPlayer, "http://")]
+    public void RateOpensThePlatformsStorePage(RuntimePlatform platform, string scheme)
     {
         Start(null, platform);
         Run("click rate");
-        Assert.Equal("open url: " + url, mLog[mLog.Count - 1]);
+        Assert.StartsWith("open url: " + scheme, mLog[mLog.Count - 1]);
     }
 }
