@@ -74,7 +74,7 @@ public class RedBall : MonoBehaviour {
         float t = ClockTime();
         Vector2 position = mBasePosition;
         if(mCircle) {
-            float angle = mStartAngle + mCircleSpeed * t;
+            float angle = mStartAngle - mCircleSpeed * t;
             if(mAngleRange > 0) {
                 angle = mAngleFrom + Mathf.PingPong(angle - mAngleFrom, mAngleRange);
             }
@@ -124,7 +124,8 @@ public class RedBall : MonoBehaviour {
     }
 
     /// <summary>
-    /// Circles the base point at speed degrees a second from startAngle, 0 being right and 90 up.
+    /// Circles the base point at speed degrees a second from startAngle, 0 being right and 90 up;
+    /// a positive speed turns clockwise.
     /// With a range above 0 the angle swings between from and from + range.
     /// </summary>
     public void SetCircle(float radius, float speed, float startAngle, float from, float range) {

@@ -49,8 +49,12 @@ public class RedBallTests : GameTest
     }
 
     [Fact]
-    public void ACircleWithARangeSwingsWithinIt()
+    public void ACircleTurnsClockwiseAndARangeSwingsWithinIt()
     {
+        RedBall wheel = NewRedBall();
+        wheel.SetCircle(1f, 90f, 0f, 0f, 0f);
+        Assert.True(Track(wheel, Vector2.zero, 0.25f)[^1].y < 0f);
+
         RedBall redBall = NewRedBall();
         redBall.SetCircle(2f, 135f, 0f, 180f, 180f);
         List<Vector2> path = Track(redBall, new Vector2(0f, 2f), 4f);
