@@ -14,7 +14,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     private const int GROUPS = 6;
-    private const float BALL_RADIUS = 0.16f;
+    private const float BALL_RADIUS = 0.115f;
 
     /// <summary>A clean start: no objects, the scenes registered, "Entry" loaded and run for two frames.</summary>
     public static void StartGame()
