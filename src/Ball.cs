@@ -12,6 +12,7 @@ public class Ball : MonoBehaviour {
     public const int STATE_PLAY = 2;
     public const int STATE_END = 3;
     public const int STATE_DIE = 4;
+    public const int STATE_PASSED = 5;
     public const int STATE_COMPLETED_MOVE = 6;
     public const int STATE_COMPLETED_STOP = 7;
 
@@ -85,7 +86,7 @@ public class Ball : MonoBehaviour {
             case STATE_PLAY:
                 mRigidBody.velocity = Vector2.right * (mWalkRight ? SPEED : 0f);
                 break;
-            case STATE_END:
+            case STATE_PASSED:
                 mRigidBody.velocity = Vector2.right * SPEED;
                 break;
             case STATE_NONE:

@@ -75,7 +75,7 @@ public class Levels : MonoBehaviour {
             mFadeEffectState = FADE_NONE;
             if(state == FADE_IN) {
                 mBall.State = Ball.STATE_SHOW;
-            } else if(mBall.State == Ball.STATE_END) {
+            } else if(mBall.State == Ball.STATE_PASSED) {
                 LoadNextLevel();
             } else {
                 LoadLevel();
@@ -126,7 +126,7 @@ public class Levels : MonoBehaviour {
 
         if(OnEndLevel()) {
             UnlockNextLevel();
-            mBall.State = Ball.STATE_END;
+            mBall.State = Ball.STATE_PASSED;
             StartFade(FADE_OUT);
         }
     }

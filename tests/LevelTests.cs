@@ -35,6 +35,18 @@ public class LevelTests : GameTest
         Assert.Contains("facetext \"L E V E L   2\"", screen);
         Assert.Equal("1", Saved("current_level"));
         Assert.Equal("1", Saved("max_level"));
+
+        Start("current_level=70 max_level=70");
+        Run("tap");
+        ClearTheWay();
+        Ball ball = Find<Ball>();
+        Hold(true);
+        StepUntil(() => ball.State == Ball.STATE_PASSED, 30f);
+        Hold(false);
+        Run("wait 1");
+        Assert.Contains("level \"72 / 75\"", Run("show"));
+        Assert.Equal("71", Saved("current_level"));
+        Assert.True(WorldMove.BALL_LOCK_MAX_X < 0f);
     }
 
     [Fact]
