@@ -21,12 +21,14 @@ public class StarFly : MonoBehaviour {
 	}
 
     /// <summary>
-    /// After the lifetime ends, Update returns early and the star stops moving. For example, with a
+    /// After the lifetime ends, Update destroys the star. For example, with a
     /// 2 second life, at 1 second the trail time is Lerp(2, 0.1, 0.5) = 1.05.
     /// </summary>
     void Update() {
-        if(mTimer > mLiveTime)
+        if(mTimer > mLiveTime) {
+            Destroy(gameObject);
             return;
+        }
 
         mTimer += Time.deltaTime;
 

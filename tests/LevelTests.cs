@@ -130,6 +130,8 @@ public class LevelTests : GameTest
         Assert.Equal(0.5f, reflection.color.a);
         Assert.NotEqual(0f, reflection.mainTextureOffset.x);
         Assert.NotNull(Find<StarFly>());
+        Run("wait 30");
+        Assert.True(System.Array.FindAll(Engine.Objects, go => go.GetComponent<StarFly>() != null).Length < 2);
 
         Start("current_level=50 max_level=50");
         Run("tap", "wait 5");

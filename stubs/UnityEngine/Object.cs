@@ -25,6 +25,11 @@ namespace UnityEngine
             return Engine.Copy(original, position, rotation);
         }
 
+        public static void Destroy(GameObject obj)
+        {
+            Engine.Destroy(obj);
+        }
+
         public static void DestroyImmediate(GameObject obj)
         {
             Engine.Destroy(obj);
