@@ -50,7 +50,7 @@ public class Control : MonoBehaviour
     {
         mSkipCountText.text = mLevels.SkipCount.ToString ();
         mLeftRedBallsText.text = mLevels.LeftRedBalls.ToString ();
-        mLevelText.text = (mLevels.CurrentLevel + 1).ToString() + " / 75";
+        mLevelText.text = (Mathf.Min(mLevels.CurrentLevel, 74) + 1).ToString() + " / 75";
         if (mLevels.CurrentLevel == 75) {
             mFaceLevelText.text = "C O M P L E T E D";
         } else {

@@ -108,6 +108,7 @@ public class LevelTests : GameTest
         StepUntil(() => WorldMove.BALL_LOCK_MAX_X > 0, 10f);
         StepUntil(() => ball.State == Ball.STATE_COMPLETED_STOP, 10f);
         StepUntil(() => Run("show").Contains("facetext \"C O M P L E T E D\""), 5f);
+        Assert.Contains("level \"75 / 75\"", Run("show"));
         Assert.Equal("74", Saved("current_level"));
         Assert.Equal("74", Saved("max_level"));
     }
