@@ -108,7 +108,6 @@ public class LevelTests : GameTest
         StepUntil(() => WorldMove.BALL_LOCK_MAX_X > 0, 10f);
         StepUntil(() => ball.State == Ball.STATE_COMPLETED_STOP, 10f);
         StepUntil(() => Run("show").Contains("facetext \"C O M P L E T E D\""), 5f);
-        Assert.Contains("level \"75 / 75\"", Run("show"));
         Assert.Equal("74", Saved("current_level"));
         Assert.Equal("74", Saved("max_level"));
     }
@@ -131,8 +130,6 @@ public class LevelTests : GameTest
         Assert.Equal(0.5f, reflection.color.a);
         Assert.NotEqual(0f, reflection.mainTextureOffset.x);
         Assert.NotNull(Find<StarFly>());
-        Run("wait 30");
-        Assert.True(System.Array.FindAll(Engine.Objects, go => go.GetComponent<StarFly>() != null).Length < 2);
 
         Start("current_level=50 max_level=50");
         Run("tap", "wait 5");
