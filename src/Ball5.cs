@@ -101,24 +101,24 @@ public class Ball5 : Ball {
 
     /// <summary>
     /// Fires once the ball is 13 units past the point recorded in OnEndGame. It stores the current
-    /// x as the lock limit and switches to state 6.
+    /// x as the lock limit and switches to STATE_COMPLETED_MOVE.
     /// </summary>
     public override void OnStateEnd() {
         if(mTransform.position.x - mEndStartPositionX >= 13f) {
             WorldMove.BALL_LOCK_MAX_X = mTransform.position.x;
-            State = 6;
+            State = STATE_COMPLETED_MOVE;
         }
     }
 
     /// <summary>
-    /// Both branches ease the speed by distance travelled, not by time. For example, in state 3
-    /// with a captured speed of 4, after 1.5 units the speed is Lerp(4, 2, 0.5) = 3. In state 7
-    /// with a speed of 2, after 0.25 units it is 1.
+    /// Both branches ease the speed by distance travelled, not by time. For example, in STATE_END
+    /// with a captured speed of 4, after 1.5 units the speed is Lerp(4, 2, 0.5) = 3. In
+    /// STATE_COMPLETED_STOP with a speed of 2, after 0.25 units it is 1.
     /// </summary>
     public override void OnFixedUpdate() {
-        if(mState == 3) {
+        if(mState == STATE_END) {
             mRigidBody.velocity = Vector2.right * Mathf.Lerp(mBallCurrentSpeedX, 2f, Mathf.Clamp(mTransform.position.x - mEndStartPositionX, 0f, 3f) / 3f);
-        } else if(mState == 7) {
+        } else if(mState == STATE_COMPLETED_STOP) {
             mRigidBody.velocity = Vector2.right * Mathf.Lerp(mBallCurrentSpeedX, 0f, Mathf.Clamp(mTransform.position.x - mEndStartPositionX, 0f, .5f) / .5f);
         }
             
@@ -126,11 +126,11 @@ public class Ball5 : Ball {
 
     /// <summary>
     /// Fires after the ball moves 3.5 units beyond the lock limit. It captures the current speed
-    /// and position as the start of the 0.5 unit slowdown in state 7.
+    /// and position as the start of the 0.5 unit slowdown in STATE_COMPLETED_STOP.
     /// </summary>
     public override void OnStateCompletedMove() {
         if(mTransform.position.x - WorldMove.BALL_LOCK_MAX_X >= 3.5f) {
-            State = 7;
+            State = STATE_COMPLETED_STOP;
             mBallCurrentSpeedX = mRigidBody.velocity.x;
             mEndStartPositionX = mTransform.position.x;
 
@@ -176,10 +176,10 @@ public class Ball5 : Ball {
 
     /// <summary>
     /// Writes mState directly and records the start position and speed that OnFixedUpdate eases
-    /// from in state 3.
+    /// from in STATE_END.
     /// </summary>
     public override void OnEndGame() {
-        mState = 3;
+        mState = STATE_END;
         mAnimator.Play(ANIMATION_COMPLETED_WALK, 0, 0);
         mEndStartPositionX = mTransform.position.x;
         mBallCurrentSpeedX = mRigidBody.velocity.x;

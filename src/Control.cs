@@ -168,7 +168,7 @@ public class Control : MonoBehaviour
     }
 
     private bool CanClickNextPrev { get {
-            return (mLevels.mBall.State == 1 || mLevels.mBall.State == 0 || mLevels.mBall.State == 4);
+            return (mLevels.mBall.State == Ball.STATE_SHOW || mLevels.mBall.State == Ball.STATE_NONE || mLevels.mBall.State == Ball.STATE_DIE);
         }
     }
 
