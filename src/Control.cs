@@ -172,8 +172,8 @@ public class Control : MonoBehaviour
         }
     }
 
-    private void OnPurchase (PurchaseEventArgs arg0) {
-        if (arg0.purchasedProduct.definition.id.Equals(Purchaser.PRODUCT_REMOVE_ADS)) {
+    private void OnPurchase (PurchaseEventArgs args) {
+        if (args.purchasedProduct.definition.id.Equals(Purchaser.PRODUCT_REMOVE_ADS)) {
             mRemoveAdsButton.gameObject.SetActive(false);
             WatchVideo.Instance.RemoveAd();
         }

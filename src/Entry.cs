@@ -127,9 +127,9 @@ public class Entry : MonoBehaviour
         Purchaser.Instance.RestorePurchases();
     }
 
-    private void OnPurchase(PurchaseEventArgs arg0)
+    private void OnPurchase(PurchaseEventArgs args)
     {
-        if (arg0.purchasedProduct.definition.id.Equals(Purchaser.PRODUCT_REMOVE_ADS))
+        if (args.purchasedProduct.definition.id.Equals(Purchaser.PRODUCT_REMOVE_ADS))
         {
             WatchVideo.Instance.RemoveAd();
         }

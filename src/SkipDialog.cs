@@ -42,9 +42,9 @@ public class SkipDialog : MonoBehaviour
         }
     }
 
-    private void OnPurchase(PurchaseEventArgs arg0)
+    private void OnPurchase(PurchaseEventArgs args)
     {
-        if (arg0.purchasedProduct.definition.id.Equals(Purchaser.PRODUCT_SKIP))
+        if (args.purchasedProduct.definition.id.Equals(Purchaser.PRODUCT_SKIP))
         {
             mLevels.SkipCount += 3;
             OnShow();

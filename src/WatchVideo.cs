@@ -51,18 +51,18 @@ public class WatchVideo : MonoBehaviour, IRewardedVideoAdListener, INonSkippable
 
         mIsInitialized = true;
 
-        string mAndroidAppKey = "YOUR_ANDROID_APPODEAL_APP_KEY";
-        string mIosAppKey = "YOUR_IOS_APPODEAL_APP_KEY";
+        string androidAppKey = "YOUR_ANDROID_APPODEAL_APP_KEY";
+        string iosAppKey = "YOUR_IOS_APPODEAL_APP_KEY";
 
         // The Android key is used on every platform except iPhone.
-        string app_key = mAndroidAppKey;
+        string appKey = androidAppKey;
         if(Application.platform == RuntimePlatform.IPhonePlayer)
-            app_key = mIosAppKey;
+            appKey = iosAppKey;
 
         Appodeal.disableLocationPermissionCheck();
         Appodeal.disableWriteExternalStoragePermissionCheck();
 
-        Appodeal.initialize(app_key, Appodeal.BANNER_BOTTOM | Appodeal.INTERSTITIAL);
+        Appodeal.initialize(appKey, Appodeal.BANNER_BOTTOM | Appodeal.INTERSTITIAL);
 		Appodeal.setRewardedVideoCallbacks(this);
         Appodeal.setNonSkippableVideoCallbacks(this);
         Appodeal.setInterstitialCallbacks(this);
@@ -73,7 +73,7 @@ public class WatchVideo : MonoBehaviour, IRewardedVideoAdListener, INonSkippable
 
         // Clears the listener on each scene load, so no messages go to an object from the previous
         // scene until the new scene calls SetListener.
-        SceneManager.sceneLoaded += (arg0, arg1) => {
+        SceneManager.sceneLoaded += (scene, mode) => {
             mListenerObject = null;
         };
 	}
