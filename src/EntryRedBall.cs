@@ -24,9 +24,9 @@ public class EntryRedBall : MonoBehaviour
 
     void Update()
     {
-        Vector2 newPosition = mBallTransform.position - mLifeCenterTransform.position;
-        newPosition.Normalize();
-        float angle = Mathf.Atan2(newPosition.y, newPosition.x) * Mathf.Rad2Deg;
+        Vector2 direction = mBallTransform.position - mLifeCenterTransform.position;
+        direction.Normalize();
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
         mLifeCenterTransform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
 
         float x = mLifeCenterTransform.position.x - mBallTransform.position.x;

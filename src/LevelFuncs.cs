@@ -145,7 +145,7 @@ public class LevelFuncs
     //来回运动，一个看得到，一个看不到
     public Vector2 Level_10(RedBall ball, int index)
     {
-        float Y = 8f;
+        float y = 8f;
         if (index % 2 == 0)
         {
             mGlobalX += 2f * 0.8f;
@@ -156,10 +156,10 @@ public class LevelFuncs
         else
         {
             ball.SetTime(2000f, 1000f);
-            Y += 3.2f * Mathf.Sin(Mathf.PI / 4f * (index / 2));
+            y += 3.2f * Mathf.Sin(Mathf.PI / 4f * (index / 2));
         }
 
-        return new Vector2(x: 0.88f * index + mGlobalX, Y);
+        return new Vector2(x: 0.88f * index + mGlobalX, y);
     }
 
     //冒两个泡

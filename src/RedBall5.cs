@@ -24,10 +24,10 @@ public class RedBall5 : RedBall {
     
     #region RedBall
     public override void OnUpdate() {
-        Vector2 dist = mBallTransform.position - mLifeCenterTransform.position;
-        dist.Normalize();
+        Vector2 direction = mBallTransform.position - mLifeCenterTransform.position;
+        direction.Normalize();
 
-        float angle = Mathf.Atan2(dist.y, dist.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
         // The 90 degree offset points the center's local up, not its right, toward the ball.
         mLifeCenterTransform.rotation = Quaternion.Euler(0, 0, angle - 90);
 
