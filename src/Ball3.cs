@@ -7,7 +7,7 @@ using UnityEngine;
 public class Ball3 : Ball {
     public MeshRenderer mReflectionMeshRenderer;
 
-    #region IBall
+    #region Ball
     public override void OnStatePlay() {
         // The offset repeats every 12.8 units. For example, at x = 0 the value (6.7 % 12.8) / 12.8
         // ≈ 0.523, giving an offset of ≈ 0.477. Below x = -6.7 the C# remainder turns negative and
