@@ -10,7 +10,7 @@ public class BallShine : MonoBehaviour
 
 	private void Start()
 	{
-		mTransform = base.transform;
+		mTransform = transform;
 	}
 
 	private void LateUpdate()

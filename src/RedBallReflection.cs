@@ -11,7 +11,7 @@ public class RedBallReflection : MonoBehaviour
 
 	private void Start()
 	{
-		mTransform = base.transform;
+		mTransform = transform;
 	}
 
 	private void Update()
