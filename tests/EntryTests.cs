@@ -1,5 +1,5 @@
 /*
- * The entry screen and starting to play (the player's issue).
+ * The entry screen and starting to play.
  */
 using System.Collections.Generic;
 using UnityEngine;
